@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayVictoryMusic : MonoBehaviour
+{
+    public AudioSource[] victoryMusic;
+}
