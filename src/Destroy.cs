@@ -11,7 +11,7 @@ public class Destroy : MonoBehaviour
     private void OnEnable()
     {
         GetComponent<Rigidbody>().isKinematic = false;
-        if (IsInvoking("invokeDeactivation"))
+        if (IsInvoking("Deactivate"))
         {
             CancelInvokeOfDeactivation();
         }
