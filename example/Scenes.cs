@@ -41,6 +41,7 @@ public static class Scenes
     static void MainScene()
     {
         Admanager adman = Common();
+        // After IAP: its Start runs last, so a saved purchase hides the ads that CheckProd shows without a receipt
         New("Ad Free").AddComponent<BuyNoAds>().adfree = new[] { New("No Ads Button"), adman.restorePurchase, adman.allavikBannerAds };
         New("Music").AddComponent<MainSceneMusicPlayer>().music = Many("Track", 8).Select(t => Sound(t, 90)).ToArray();
         New("Menu").AddComponent<MonetizationInitialize>();
