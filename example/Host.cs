@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -35,7 +36,6 @@ public static class Host
     {
         string[] words = line.Trim().Split(' ', 2);
         string arg = words.Length > 1 ? words[1] : "";
-        GameObject target = Named(arg);
         switch (words[0])
         {
             case "wait" when float.TryParse(arg, out float seconds):
@@ -51,16 +51,18 @@ public static class Host
                 string[] names = arg.Split('.');
                 MonoBehaviour button = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
                     .FirstOrDefault(b => b.GetType().Name == names[0]);
-                if (button == null || names.Length < 2 || button.GetType().GetMethod(names[1]) == null)
+                MethodInfo method = names.Length < 2 ? null : button?.GetType().GetMethod(names[1]);
+                if (method == null)
                 {
                     Console.WriteLine("No button for " + arg + " here");
                     return;
                 }
-                button.GetType().GetMethod(names[1]).Invoke(button, null);
+                method.Invoke(button, null);
                 break;
             case "enter":
             case "exit":
             case "hit":
+                GameObject target = Named(arg);
                 if (target == null || lastBall == null || !Engine.objects.Contains(lastBall))
                 {
                     Console.WriteLine(target == null ? "Nothing named " + arg + " here" : "No ball thrown yet");

@@ -42,9 +42,10 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.gameObject.activeInHierarchy) b.Call("Update");
-            for (var due = invokes.OrderBy(i => i.time).FirstOrDefault(); due.target != null && due.time <= Time.time;
-                 due = invokes.OrderBy(i => i.time).FirstOrDefault())
+            while (invokes.Count > 0)
             {
+                var due = invokes.MinBy(i => i.time);
+                if (due.time > Time.time) break;
                 invokes.Remove(due);
                 due.target.Call(due.method);
             }
