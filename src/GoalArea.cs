@@ -73,7 +73,7 @@ public class GoalArea : MonoBehaviour
         }
     }
 
-    // Level 3's controller never clears BallMissed, so its character doesn't get it
+    // FloorTrigger's miss for Level 3, whose one character doesn't play BallMissed
     public void DeactivateMusicAndConfettiSingleCharacterScenes()
     {
         foreach (AudioSource music in victory.victoryMusic)

@@ -22,6 +22,7 @@ public class Level3CharAnimController : MonoBehaviour
         anim.SetBool("ScoreAbove10", false);
         anim.SetBool("ScoreAbove20", false);
         anim.SetBool("ScoreAbove30", false);
+        anim.SetBool("BallMissed", false);
     }
 
     public void ScoreAbove10Dance()

@@ -17,11 +17,14 @@ public class WaterSplashTrigger : MonoBehaviour
                 if (waterSplash[i].isPlaying == true || waterSplashAudio[i].isPlaying == true)
                 {
                     
-
-                    i++;
-                    if (i > waterSplash.Length)
+                    if (i < waterSplash.Length - 1)
                     {
-                        i -= Random.Range(0, waterSplash.Length - 2);
+                        continue;
+                    }
+                    i++;
+                    if (i >= waterSplash.Length)
+                    {
+                        i -= Random.Range(1, waterSplash.Length + 1);
                     }
 
                     waterSplash[i].transform.position = other.transform.position;
