@@ -17,16 +17,16 @@ public class AllavikBannerAds : MonoBehaviour
     private void SetRandomBannerAds()
     { 
         int advertisementTmp;
-        int advertisementTipExclude = Random.Range(0, 4);
-        for (advertisementTmp = advertisementTipExclude; advertisementTipExclude == advertisementTmp; advertisementTipExclude = Random.Range(0, 4)) ;
+        int banner = Random.Range(0, 4);
+        for (advertisementTmp = banner; banner == advertisementTmp; banner = Random.Range(0, 4)) ;
         if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor)
         {
-            img = BannerAds[advertisementTipExclude];
+            img = BannerAds[banner];
             img.gameObject.SetActive(true);
         }
         else if(Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            img = iPhoneBannerAds[advertisementTipExclude];
+            img = iPhoneBannerAds[banner];
             img.gameObject.SetActive(true);
         }
     }

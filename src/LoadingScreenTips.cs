@@ -27,9 +27,9 @@ public class LoadingScreenTips : MonoBehaviour
         // randomizes the tips that get shown on the loading screen
 
         int tmp;
-        int tipTipExclude = Random.Range(0, 4);
-        for (tmp = tipTipExclude; tipTipExclude == tmp; tipTipExclude = Random.Range(0, 4)) ;
-        tipIndex = tipTipExclude;
+        int tip = Random.Range(0, 4);
+        for (tmp = tip; tip == tmp; tip = Random.Range(0, 4)) ;
+        tipIndex = tip;
         tipTexts[tipIndex].gameObject.SetActive(true);
         Debug.Log("Tip selected! " + this.gameObject.name + SceneManager.GetActiveScene().name);
     }
