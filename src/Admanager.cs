@@ -36,7 +36,6 @@ public class Admanager : MonoBehaviour {
 
     // Refenrence to BallCount script
     private BallCount bc;
-    private int ballcount;
 
     // Direct referenece to deactivationTrigger so it can work here.
     private DeactivationTrigger deactivationTrigger;
@@ -121,8 +120,7 @@ public class Admanager : MonoBehaviour {
             // This marks the ad as started by the reward button, and results are ignored without
             // it.
             showRewardAds = true;
-            ShowAdPlacementContent ad = null;
-            ad = Monetization.GetPlacementContent(rewardedVideo) as ShowAdPlacementContent;
+            ShowAdPlacementContent ad = Monetization.GetPlacementContent(rewardedVideo) as ShowAdPlacementContent;
 
             if (ad != null)
             {
@@ -218,9 +216,7 @@ public class Admanager : MonoBehaviour {
     private void AwardAmount()
     {
         // Gives reward bellz
-        ballcount = bc.ballCount;
-        ballcount = ballcount + rewardAmount;
-        bc.ballCount = ballcount;
+        bc.ballCount = bc.ballCount + rewardAmount;
         // Saved right away, so the reward survives a restart.
         PlayerPrefs.SetInt(bc.ballCountString, bc.ballCount);
         bc.ballText.text = bc.ballCount.ToString();

@@ -29,8 +29,7 @@ public class RestartScene : MonoBehaviour
         {
             if(PlayerPrefs.GetInt(IAPManager.noAdsBought) != 2)
             {
-                int balls = bc.ballCount;
-                PlayerPrefs.SetInt(bc.ballCountString, balls);
+                PlayerPrefs.SetInt(bc.ballCountString, bc.ballCount);
                 
                 adman.showAdCount = adman.showAdCount + 1;
                 adman.showAllavikAdCount = adman.showAllavikAdCount + 1;
