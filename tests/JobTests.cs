@@ -11,7 +11,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of shared/jobs.md run from the menu through the scenes as example/ lays them out, with its commands.
+// Each of the game's jobs, run from the menu through the scenes as example/ lays them out, with its commands.
 public class JobTests
 {
     public JobTests()
